@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the program with standard input closed and checks its report.
-out=$(dotnet run --project "$(dirname "$0")/src/Tests" </dev/null) && rc=0 || rc=$?
+out=$(dotnet run --project "$(dirname "$0")/src/Tests" </dev/null); rc=$?
 echo "$out"
 if [ $rc = 0 ] && grep -qx 'Debugger: not attached' <<<"$out" &&
   grep -Eqx '\.NET version: [0-9]+(\.[0-9]+)+' <<<"$out" &&
